@@ -4,8 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Melteria.Inventory.Localization;
 using Melteria.Inventory.PurchaseOrders;
-using Melteria.Shared.Domain.Shared.Consumables;
-using Melteria.Shared.Web.Menus;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;

@@ -1,0 +1,10 @@
+using System;
+using System.Threading.Tasks;
+using Ardalis.Result;
+
+namespace Melteria.Inventory.Movements;
+
+public interface IMovementsController
+{
+    Task<Result> ReverseAsync(Guid id, string? reason);
+}
