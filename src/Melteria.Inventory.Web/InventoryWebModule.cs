@@ -1,5 +1,9 @@
+using System.Threading.Tasks;
 using Melteria.Inventory.Web.Menus;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Volo.Abp;
 using Volo.Abp.AspNetCore.Mvc.UI;
 using Volo.Abp.Modularity;
 using Volo.Abp.UI.Navigation;
@@ -14,5 +18,13 @@ public class InventoryWebModule : AbpModule
         Configure<AbpNavigationOptions>(options => options.MenuContributors.Add(new InventoryMenuContributor()));
         context.Services.AddLocalization();
         context.Services.AddRazorPages().AddViewLocalization();
+        context.Services.AddDbContext<InventoryDbContext>((services, options) =>
+            options.UseSqlite(services.GetRequiredService<IConfiguration>().GetConnectionString("Default")));
+    }
+
+    public override async Task OnApplicationInitializationAsync(ApplicationInitializationContext context)
+    {
+        using var scope = context.ServiceProvider.CreateScope();
+        await scope.ServiceProvider.GetRequiredService<InventoryDbContext>().Database.EnsureCreatedAsync();
     }
 }

@@ -4,6 +4,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace Melteria.Inventory.Web.Tests;
 
@@ -21,6 +22,12 @@ public class InventoryFactory : WebApplicationFactory<Program>
         builder.UseSetting("Users:tester:1", "Inventory.Boms");
     }
 
+    protected override void Dispose(bool disposing)
+    {
+        base.Dispose(disposing);
+        File.Delete(_database);
+    }
+
     public HttpClient CreateAnonymousClient() =>
         CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
 
@@ -29,5 +36,13 @@ public class InventoryFactory : WebApplicationFactory<Program>
         var client = CreateAnonymousClient();
         (await client.GetAsync("/Account/Login?userName=" + userName)).EnsureSuccessStatusCode();
         return client;
+    }
+
+    public async Task SeedAsync(params object[] entities)
+    {
+        using var scope = Services.CreateScope();
+        var dbContext = scope.ServiceProvider.GetRequiredService<InventoryDbContext>();
+        dbContext.AddRange(entities);
+        await dbContext.SaveChangesAsync();
     }
 }
