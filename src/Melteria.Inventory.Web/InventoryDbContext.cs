@@ -1,3 +1,4 @@
+using Melteria.Inventory.Movements;
 using Melteria.Inventory.PurchaseOrders;
 using Melteria.Inventory.ServiceBoms;
 using Microsoft.EntityFrameworkCore;
@@ -9,4 +10,6 @@ public class InventoryDbContext(DbContextOptions<InventoryDbContext> options) : 
     public DbSet<ServiceBom> ServiceBoms => Set<ServiceBom>();
 
     public DbSet<PurchaseOrder> PurchaseOrders => Set<PurchaseOrder>();
+
+    public DbSet<Movement> Movements => Set<Movement>();
 }
