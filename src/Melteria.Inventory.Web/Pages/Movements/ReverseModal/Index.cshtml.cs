@@ -12,7 +12,7 @@ namespace Melteria.Inventory.Web.Pages.Movements.ReverseModal;
 /// <summary>
 /// Reverse modal: captures <c>Reason</c> and posts the reversal of a movement.
 /// </summary>
-public class IndexModel(IMovementsController movementsAppService) : InventoryPageModel
+public class IndexModel(IMovementsAppService movementsAppService) : InventoryPageModel
 {
     /// <summary>
     /// Also bound on GET so the opening request's id reaches the page and fills the hidden field.

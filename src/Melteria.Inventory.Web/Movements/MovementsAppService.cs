@@ -6,8 +6,8 @@ using Volo.Abp.DependencyInjection;
 
 namespace Melteria.Inventory.Movements;
 
-public class MovementsController(InventoryDbContext dbContext, ICurrentUser currentUser, IPermissionChecker permissionChecker)
-    : IMovementsController, ITransientDependency
+public class MovementsAppService(InventoryDbContext dbContext, ICurrentUser currentUser, IPermissionChecker permissionChecker)
+    : IMovementsAppService, ITransientDependency
 {
     public async Task<Result> ReverseAsync(Guid id, string? reason)
     {

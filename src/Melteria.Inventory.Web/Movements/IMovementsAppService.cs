@@ -4,7 +4,7 @@ using Ardalis.Result;
 
 namespace Melteria.Inventory.Movements;
 
-public interface IMovementsController
+public interface IMovementsAppService
 {
     Task<Result> ReverseAsync(Guid id, string? reason);
 }
